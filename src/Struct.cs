@@ -18,11 +18,11 @@ namespace NG
             // when padding or MarshalAs attributes apply.
             var size = Marshal.SizeOf<T>(obj);
             var bytes = new byte[size];
-            var pStr = Marshal.AllocHGlobal(size);
+            var buffer = Marshal.AllocHGlobal(size);
             try
             {
-                Marshal.StructureToPtr<T>(obj, pStr, false);
-                Marshal.Copy(pStr, bytes, 0, bytes.Length);
+                Marshal.StructureToPtr<T>(obj, buffer, false);
+                Marshal.Copy(buffer, bytes, 0, bytes.Length);
             }
             catch (Exception ex)
             {
@@ -33,7 +33,7 @@ namespace NG
             finally
             {
                 // The unmanaged buffer is freed on every path, including after a logged exception.
-                Marshal.FreeHGlobal(pStr);
+                Marshal.FreeHGlobal(buffer);
             }
             return bytes;
         }
@@ -50,7 +50,7 @@ namespace NG
                 // At least offset plus the marshalled size bytes must be present; a short array
                 // throws, and the error is logged.
                 Marshal.Copy(bytes, offset, buffer, size);//将bytes全部复制到buffer中
-                return (T)(Marshal.PtrToStructure(buffer, typeof(T)) ?? Activator.CreateInstance<T>());//将buffer转换成T对象
+                return Marshal.PtrToStructure<T>(buffer);//将buffer转换成T对象
             }
             catch(Exception ex)
             {
