@@ -12,7 +12,7 @@ namespace NG
             // The code is exchanged for a session at the platform's jscode2session endpoint; a
             // missing openid (for example an invalid or reused code) yields "" rather than null or
             // an exception.
-            dynamic dy = ((ApiHost + "/sns/jscode2session").UrlParameter(new NameValueCollection() { { "appid", appid ?? AppID }, { "secret", appsecret ?? AppSecret }, { "js_code", code }, { "grant_type", "authorization_code" } }).Get().JsonToDynamic());
+            dynamic dy = (ApiHost + "/sns/jscode2session").UrlParameter(new NameValueCollection() { { "appid", appid ?? AppID }, { "secret", appsecret ?? AppSecret }, { "js_code", code }, { "grant_type", "authorization_code" } }).Get().JsonToDynamic();
             return dy.openid ?? "";
         }
         public static string GetMiniUserPhoneNumber(this string code, string appid = null, string appsecret = null)

@@ -93,8 +93,7 @@ namespace NG
             // Convert.ToByte throws.
             foreach(var s in str.Trim().Split(' '))
             {
-                byte b = Convert.ToByte(s, 16);
-                bytes.Add(b);
+                bytes.Add(Convert.ToByte(s, 16));
             }
             return bytes.ToArray();
         }
